@@ -8,6 +8,7 @@ namespace AlvoVo
     {
         public partial class Id
         {
+            public const int bconfiguracoes = 0x7f080000;
             public const int bcriarbanco = 0x7f080001;
             public const int bentregue = 0x7f080002;
             public const int bgravarconfigs = 0x7f080003;
@@ -15,6 +16,7 @@ namespace AlvoVo
             public const int ecodentregador = 0x7f080005;
             public const int eenderecoservidor = 0x7f080006;
             public const int enomeentregador = 0x7f080007;
+            public const int lentregas = 0x7f080008;
             public const int lformasp = 0x7f080009;
             public const int listitens = 0x7f08000a;
             public const int tcodigo = 0x7f08000b;
@@ -41,6 +43,7 @@ namespace AlvoVo
             public const int LinhaFormasPagto = 0x7f0b0003;
             public const int LinhaItens = 0x7f0b0004;
             public const int LinhaPendentes = 0x7f0b0005;
+            public const int Principal = 0x7f0b0006;
             public const int SelecaoFormaPagto = 0x7f0b0007;
             public const int TelaEntrega = 0x7f0b0008;
         }

@@ -196,5 +196,27 @@ namespace AlvoVo.Tests
             Assert.Equal("005", Texto(view, Resource.Id.tcodigo));
             Assert.Equal("Joao", Texto(view, Resource.Id.tnome));
         }
+
+        [Fact]
+        public void InicioListaAsAbertasPorEnderecoEAEntregueSaiDaLista()
+        {
+            BDados bd = new BDados();
+            bd.CriarBancoDados();
+            bd.IncluirEntrega(Nova(1, "Rua B"));
+            bd.IncluirEntrega(Nova(2, "Rua A"));
+            Activity inicio = Activity.Iniciar(typeof(Principal));
+            ListView lista = Ver<ListView>(Resource.Id.lentregas);
+            Assert.Equal(new[] { "0002", "0001" }, new[] { 0, 1 }.Select(i => Texto(lista.Adapter.GetView(i, null, lista), Resource.Id.tcomanda_cod)));
+
+            lista.PerformItemClick(null, 1, 1);
+            Assert.Equal("000001", Ver<TextView>(Resource.Id.tcomanda_cod).Text);
+            Ver<Button>(Resource.Id.bentregue).PerformClick();
+            Ver<ListView>(Resource.Id.lformasp).PerformItemClick(null, 0, 0);
+
+            Assert.Same(inicio, Activity.Frente);
+            lista = Ver<ListView>(Resource.Id.lentregas);
+            Assert.Equal(1, lista.Adapter.Count);
+            Assert.Equal("Rua A", Texto(lista.Adapter.GetView(0, null, lista), Resource.Id.tendereco));
+        }
     }
 }
