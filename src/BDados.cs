@@ -75,8 +75,6 @@ namespace AlvoVo
         /// </summary>
         public bool CriarBancoDados()
         {
-            // Only the Entregas table is created; transmissoes is queried and inserted elsewhere
-            // but not created here.
             try
             {
             	Android.Util.Log.Info("DB",folder);
@@ -88,6 +86,7 @@ namespace AlvoVo
                     IniciarCON();
                 }
                 con.CreateTable<Entregas>();
+                con.CreateTable<transmissoes>();
                 resultado = "OK";
                 return true;
             }
@@ -106,11 +105,15 @@ namespace AlvoVo
         {
             try
             {
+                // The open connection is closed first, so that the next call opens a fresh file.
+                if (con != null)
+                {
+                    con.Close();
+                    con = null;
+                }
                 //Verifica se existe o arquivo
                 if (LocalArquivo() == true)
                 {
-                    // The open connection is not closed first, so con keeps pointing at the
-                    // deleted file.
                     System.IO.File.Delete(LocalDB);
                 }
                 return true;

@@ -62,8 +62,7 @@ namespace AlvoVo
         private void ApagarBancoDados(object s, DialogClickEventArgs e)
         {
             bd.ApagarBD();
-            // Recreates the empty table after deletion; the shared connection in bd still points
-            // at the old file.
+            // Recreates the empty tables after deletion, in a new file on a fresh connection.
             bd.CriarBancoDados();
         }
 

@@ -74,7 +74,7 @@ namespace AlvoVo.Tests
         }
 
         [Fact]
-        public void ApagarBancoPerguntaAntesEApagaSoComSim()
+        public void ApagarBancoPerguntaAntesEApagaSoComSimMesmoDuasVezes()
         {
             BDados bd = new BDados();
             bd.CriarBancoDados();
@@ -85,10 +85,15 @@ namespace AlvoVo.Tests
             AlertDialog.Aberto.Tocar(false);
             Assert.Single(new BDados().ListarEntregas());
 
-            Ver<Button>(Resource.Id.bcriarbanco).PerformClick();
-            AlertDialog.Aberto.Tocar(true);
+            // Duas vezes na mesma visita: a segunda não pode deixar o banco sem a tabela
+            for (int vez = 0; vez < 2; vez++)
+            {
+                Ver<Button>(Resource.Id.bcriarbanco).PerformClick();
+                AlertDialog.Aberto.Tocar(true);
+            }
             Assert.Null(AlertDialog.Aberto);
             Assert.Empty(new BDados().ListarEntregas());
+            Assert.True(new BDados().IncluirEntrega(Nova(2, "Rua B")));
         }
 
         [Fact]
