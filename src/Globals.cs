@@ -499,10 +499,10 @@ namespace AlvoVo
                         return 0;
                     }
                 }
-                aux2 = publico.Trim(publico.Mid(valor, posicao + 1, 0));
+                aux2 = publico.Trim(publico.Mid(valor, posicao + 2, 0));
                 aux = "";
                 te = publico.Len(aux2);
-                i = te - 1;
+                i = te;
                 enc = 0;
                 do
                 {
@@ -870,6 +870,8 @@ namespace AlvoVo
                 {
                     return pTexto;
                 }
+                // No .NET, as páginas de código como a iso-8859-8 vêm deste provedor
+                Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
                 byte[] b = Encoding.GetEncoding("iso-8859-8").GetBytes(pTexto);
                 tret = Encoding.UTF8.GetString(b);
 
