@@ -22,8 +22,7 @@ namespace Android.App
 
     public enum Result
     {
-        Canceled = 0,
-        Ok = -1
+        Canceled = 0
     }
 
     public class Application : Context

@@ -36,7 +36,6 @@ namespace Android.Widget
         public class ItemClickEventArgs : EventArgs
         {
             public int Position { get; set; }
-            public long Id { get; set; }
         }
 
         public BaseAdapter Adapter { get; set; }
@@ -48,14 +47,13 @@ namespace Android.Widget
         /// </summary>
         public bool PerformItemClick(View view, int position, long id)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs { Position = position, Id = id });
+            ItemClick?.Invoke(this, new ItemClickEventArgs { Position = position });
             return ItemClick != null;
         }
     }
 
     public enum ToastLength
     {
-        Short = 0,
         Long = 1
     }
 
