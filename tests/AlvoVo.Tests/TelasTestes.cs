@@ -35,11 +35,16 @@ namespace AlvoVo.Tests
             return linha.FindViewById<TextView>(id).Text;
         }
 
-        private static void AbrirEntrega(Entregas entrega)
+        private static void Guardar(params Entregas[] entregas)
         {
             BDados bd = new BDados();
             bd.CriarBancoDados();
-            bd.IncluirEntrega(entrega);
+            foreach (Entregas entrega in entregas) Assert.True(bd.IncluirEntrega(entrega));
+        }
+
+        private static void AbrirEntrega(Entregas entrega)
+        {
+            Guardar(entrega);
             publico.puComanda = entrega.entrega;
             Activity.Iniciar(typeof(Entrega));
         }
@@ -76,9 +81,7 @@ namespace AlvoVo.Tests
         [Fact]
         public void ApagarBancoPerguntaAntesEApagaSoComSimMesmoDuasVezes()
         {
-            BDados bd = new BDados();
-            bd.CriarBancoDados();
-            bd.IncluirEntrega(Nova(1, "Rua A"));
+            Guardar(Nova(1, "Rua A"));
             Activity.Iniciar(typeof(ConfiguracaoAt));
 
             Ver<Button>(Resource.Id.bcriarbanco).PerformClick();
@@ -205,10 +208,7 @@ namespace AlvoVo.Tests
         [Fact]
         public void InicioListaAsAbertasPorEnderecoEAEntregueSaiDaLista()
         {
-            BDados bd = new BDados();
-            bd.CriarBancoDados();
-            bd.IncluirEntrega(Nova(1, "Rua B"));
-            bd.IncluirEntrega(Nova(2, "Rua A"));
+            Guardar(Nova(1, "Rua B"), Nova(2, "Rua A"));
             Activity inicio = Activity.Iniciar(typeof(Principal));
             ListView lista = Ver<ListView>(Resource.Id.lentregas);
             Assert.Equal(new[] { "0002", "0001" }, new[] { 0, 1 }.Select(i => Texto(lista.Adapter.GetView(i, null, lista), Resource.Id.tcomanda_cod)));
