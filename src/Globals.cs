@@ -181,34 +181,34 @@ namespace AlvoVo
         }
 
         /// <summary>
-        /// Builds parentdir\tipo\empresa\modo\mref, creating each level that does not exist yet,
-        /// and returns the full path. PegaParente must run first. On failure it returns "" with
-        /// erro set, and any levels already created stay in place.
+        /// Builds parentdir/tipo/empresa/modo/mref with the system's separator, creating each level
+        /// that does not exist yet, and returns the full path. PegaParente must run first. On
+        /// failure it returns "" with erro set, and any levels already created stay in place.
         /// </summary>
         public static string CriarArvoreDir(string tipo, string empresa, string modo, string mref)
         {
             string tretorno = "";
             try
             {
-                tretorno = parentdir + @"\" + tipo;
+                tretorno = parentdir + Path.DirectorySeparatorChar + tipo;
                 if (!Directory.Exists(tretorno))
                 {
                     Directory.CreateDirectory(tretorno);
                 }
                 // Cria empresa
-                tretorno = tretorno + @"\" + empresa;
+                tretorno = tretorno + Path.DirectorySeparatorChar + empresa;
                 if (!Directory.Exists(tretorno))
                 {
                     Directory.CreateDirectory(tretorno);
                 }
                 // Cria modo
-                tretorno = tretorno + @"\" + modo;
+                tretorno = tretorno + Path.DirectorySeparatorChar + modo;
                 if (!Directory.Exists(tretorno))
                 {
                     Directory.CreateDirectory(tretorno);
                 }
                 // Cria referência
-                tretorno = tretorno + @"\" + mref;
+                tretorno = tretorno + Path.DirectorySeparatorChar + mref;
                 if (!Directory.Exists(tretorno))
                 {
                     Directory.CreateDirectory(tretorno);
@@ -660,10 +660,10 @@ namespace AlvoVo
         {
             string tret;
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(texto);
 
             try
             {
+                doc.LoadXml(texto);
                 tret = doc.GetElementsByTagName(nomeTag).Item(0).InnerText.ToString().Trim();
             }
             catch (Exception)
@@ -1054,7 +1054,6 @@ namespace AlvoVo
             }
             catch (Exception ex)
             {
-                Android.Widget.Toast.MakeText(Android.App.Application.Context, ex.Message, Android.Widget.ToastLength.Long).Show();
                 Android.Widget.Toast.MakeText(Android.App.Application.Context, ex.Message, Android.Widget.ToastLength.Long).Show();
             }
         }

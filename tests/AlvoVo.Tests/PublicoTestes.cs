@@ -35,7 +35,7 @@ namespace AlvoVo.Tests
             Assert.Equal(Path.Combine(pasta, "a"), publico.parentdir);
 
             string arvore = publico.CriarArvoreDir("D", "1", "E", "2026");
-            Assert.Equal(publico.parentdir + @"\D\1\E\2026", arvore);
+            Assert.Equal(Path.Combine(publico.parentdir, "D", "1", "E", "2026"), arvore);
             Assert.True(Directory.Exists(arvore));
 
             // Um arquivo no lugar do diretório pai: nada pode ser criado
