@@ -23,7 +23,6 @@ namespace AlvoVo
         public string resultado;
         private string qry;
         public SQLiteConnection con;
-        private SQLiteCommand cmd;
         public string LocalDB;
         /// <summary>
         /// Sets LocalDB as a side effect; callers rely on this before using the path, even when the
@@ -284,7 +283,7 @@ namespace AlvoVo
 				{
 					// Deliveries marked done or refused are left out of this list.
 					qry = "SELECT * FROM Entregas WHERE ((realizada = false) AND (recusada = false)) ORDER BY endereco;";
-					lista = con.Query<Entregas>(qry).ToList();
+					lista = con.Query<Entregas>(qry);
 				}
 
                 return lista;
@@ -302,8 +301,8 @@ namespace AlvoVo
         /// <summary>
         /// Metodo para incluir transmissao
         /// </summary>
-        /// <param name="ent"></param>
-        public bool IncluirTransmissao(transmissoes ent)
+        /// <param name="transmissao"></param>
+        public bool IncluirTransmissao(transmissoes transmissao)
         {
             try
             {
@@ -312,7 +311,7 @@ namespace AlvoVo
                 {
                     IniciarCON();
                 }
-                con.Insert(ent);
+                con.Insert(transmissao);
                 return true;
             }
             catch (Exception error)
@@ -336,16 +335,14 @@ namespace AlvoVo
                 {
                     IniciarCON();
                 }
-				transmissoes ordemreg;
                 // Newest transmission by time; LIMIT 0,1 keeps one row.
                 string qry = "SELECT * FROM transmissoes ORDER BY hora DESC LIMIT 0,1;";
-                List<transmissoes> lista = con.Query<transmissoes>(qry).ToList();
+                List<transmissoes> lista = con.Query<transmissoes>(qry);
                 if (lista != null)
                 {
                     if (lista.Count > 0)
                     {
-                        ordemreg = lista[0];
-                        return ordemreg;
+                        return lista[0];
                     }
                     else
                         return null;
