@@ -52,8 +52,8 @@ namespace AlvoVo
         public static string puNProf = ""; // Nome do Profissional
         public static long puProd = 0;    // Produto...
         public static string puNProd = "";  // Nome do Produto
-        public static double puVProd = 0; // Preço here...
-        public static double puAProd = 0; // Acrescimo here...
+        public static double puVProd = 0; // Preço...
+        public static double puAProd = 0; // Acrescimo...
         public static long puComanda = 0; // Comanda
         public static string puFormaP = ""; // Forma de pagamento
         public static string puAgHra = ""; // Hora de agendamento
@@ -131,11 +131,8 @@ namespace AlvoVo
         /// </summary>
         public static void PegaParente()
         {
-            string t = "", pp = "";
-
-            t = Directory.GetParent(localapp).ToString();
-            pp = Directory.GetParent(t).ToString();
-            parentdir = pp;
+            string t = Directory.GetParent(localapp).ToString();
+            parentdir = Directory.GetParent(t).ToString();
         }
 
         /// <summary>
@@ -144,8 +141,6 @@ namespace AlvoVo
         /// </summary>
         public static string LeArquivo(string nome)
         {
-            string t = "";
-
             try
             {
                 if (!File.Exists(nome))
@@ -153,8 +148,7 @@ namespace AlvoVo
                     erro = "Arquivo não existe...";
                     return "";
                 }
-                t = File.ReadAllText(nome);
-                return t;
+                return File.ReadAllText(nome);
             }
             catch (Exception ex)
             {
@@ -228,11 +222,9 @@ namespace AlvoVo
         /// </summary>
         public static string RetCampoXML(ref XmlDocument pdoc, string campo, int indice)
         {
-            string tretorno = "";
             try
             {
-                tretorno = pdoc.GetElementsByTagName(campo).Item(indice).InnerText.ToString().Trim();
-                return tretorno;
+                return pdoc.GetElementsByTagName(campo).Item(indice).InnerText.Trim();
             }
             catch (Exception)
             {
@@ -245,11 +237,9 @@ namespace AlvoVo
         /// </summary>
         public static string RetConteudoXML(ref XmlDocument pdoc, string campo, int indice)
         {
-            string tretorno = "";
             try
             {
-                tretorno = pdoc.GetElementsByTagName(campo).Item(indice).OuterXml.ToString().Trim();
-                return tretorno;
+                return pdoc.GetElementsByTagName(campo).Item(indice).OuterXml.Trim();
             }
             catch (Exception)
             {
@@ -483,7 +473,7 @@ namespace AlvoVo
         public static int Decimais (ref string valor)
         {
             int posicao=0;
-            int enc = 0, i;
+            int i;
             int te;
             string aux = "";
             string aux2 = "";
@@ -503,13 +493,11 @@ namespace AlvoVo
                 aux = "";
                 te = publico.Len(aux2);
                 i = te;
-                enc = 0;
                 do
                 {
                     if (publico.Mid(aux2, i, 1) != "0")
                     {
                         aux += publico.Mid(aux2, 1, i);
-                        enc = 1;
                         break;
                     }
 
@@ -547,8 +535,7 @@ namespace AlvoVo
                 sw.Write(texto);
                 sw.Flush();
                 byte[] b = ms.ToArray();
-                string tret = Convert.ToBase64String(b);
-                return tret;
+                return Convert.ToBase64String(b);
             }
             catch (Exception ex)
             {
@@ -570,8 +557,7 @@ namespace AlvoVo
                 byte[] b = Convert.FromBase64String(texto);
                 ms = new MemoryStream(b);
                 sr = new StreamReader(ms);
-                string tret = sr.ReadToEnd();
-                return tret;
+                return sr.ReadToEnd();
             }
             catch (Exception ex)
             {
@@ -586,8 +572,7 @@ namespace AlvoVo
         /// </summary>
         public static string EncodeBase64(string texto)
         {
-            string tret = "";
-            tret = texto;
+            string tret = texto;
             tret = tret.Replace('+', '.');
             tret = tret.Replace('/', '_');
             tret = tret.Replace('=', ',');
@@ -596,8 +581,7 @@ namespace AlvoVo
 
         public static string DecodeBase64(string texto)
         {
-            string tret = "";
-            tret = texto;
+            string tret = texto;
             tret = tret.Replace('.', '+');
             tret = tret.Replace('_', '/');
             tret = tret.Replace(',', '=');
@@ -612,7 +596,7 @@ namespace AlvoVo
         {
             string tipo = "", tret = "";
 
-            tipo = valor.GetType().FullName.ToString().Trim();
+            tipo = valor.GetType().FullName.Trim();
             tipo = tipo.Replace("System.", "");
             tret = "";
             switch (tipo)
@@ -664,7 +648,7 @@ namespace AlvoVo
             try
             {
                 doc.LoadXml(texto);
-                tret = doc.GetElementsByTagName(nomeTag).Item(0).InnerText.ToString().Trim();
+                tret = doc.GetElementsByTagName(nomeTag).Item(0).InnerText.Trim();
             }
             catch (Exception)
             {
@@ -684,17 +668,17 @@ namespace AlvoVo
         }
 
         /// <summary>
-        /// VB-style substring. inicio is 1-based and fim is a length, not an end position. A fim of
-        /// 0 takes everything to the end. Out-of-range values throw.
+        /// VB-style substring. inicio is 1-based. A tamanho of 0 takes everything to the end.
+        /// Out-of-range values throw.
         /// </summary>
-        public static string Mid(string texto, int inicio, int fim = 0)
+        public static string Mid(string texto, int inicio, int tamanho = 0)
         {
-            if (fim == 0)
+            if (tamanho == 0)
             {
                 return texto.Substring(inicio - 1);
 
             }
-            return texto.Substring(inicio - 1, fim);
+            return texto.Substring(inicio - 1, tamanho);
         }
 
         public static string Space(int numero)
@@ -714,8 +698,7 @@ namespace AlvoVo
             {
                 pBM.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
                 byte[] b = ms.ToArray();
-                string tret = Convert.ToBase64String(b);
-                return tret;
+                return Convert.ToBase64String(b);
             }
             catch (Exception ex)
             {
@@ -735,8 +718,7 @@ namespace AlvoVo
             {
                 byte[] b = Convert.FromBase64String(pB64);
                 MemoryStream ms = new MemoryStream(b);
-                Bitmap tret = new Bitmap(ms);
-                return tret;
+                return new Bitmap(ms);
             }
             catch (Exception ex)
             {
@@ -773,7 +755,6 @@ namespace AlvoVo
         /// </summary>
         public static string centrar(string texto, long colunas)
         {
-            string tret = null;
             string c = Trim(texto);
             long i = colunas;
             long s = Len(c);
@@ -786,8 +767,7 @@ namespace AlvoVo
 
             long o = (i - s) / 2;
             c = Space((int)o) + c;
-            tret = c;
-            return tret;
+            return c;
         }
 
         /// <summary>
@@ -796,13 +776,11 @@ namespace AlvoVo
         /// </summary>
         public static string esquerda(string texto, long colunas)
         {
-            string tret = null;
             string c = texto + Space((int)colunas);
 
             c = Mid(c + Space((int)colunas), 1, (int)colunas);
-            tret = c;
 
-            return tret;
+            return c;
         }
 
         /// <summary>
@@ -812,14 +790,12 @@ namespace AlvoVo
         /// </summary>
         public static string direita(string texto, long colunas)
         {
-            string tret = null;
             string c = Space((int)colunas) + Trim(texto);
 
             long i = Len(c);
             long s = i - colunas + 1;
             c = Mid(c, (int)s, (int)colunas);
-            tret = c;
-            return tret;
+            return c;
         }
 
         /// <summary>
@@ -829,7 +805,6 @@ namespace AlvoVo
         /// </summary>
         public static string separa(string texto1, string texto2, long colunas)
         {
-            string tret = null;
             string c = Trim(texto1);
             string d = Trim(texto2);
 
@@ -850,14 +825,12 @@ namespace AlvoVo
                 }
 
                 c = c + " " + d;
-                tret = c;
-                return tret;
+                return c;
             }
 
             c = c + Space((int)o) + d;
-            tret = c;
 
-            return tret;
+            return c;
         }
 
         public static string RemoverAcentos(string pTexto)
@@ -894,7 +867,7 @@ namespace AlvoVo
             // plus the first check digit, so both strings must keep these lengths.
             string chave1 = "543298765432"; // Chave para 12 dígitos
             string chave2 = "6543298765432"; // Chave para 13 dígitos
-            int i = 0, soma = 0, chave = 0, dig1 = 0, dig2 = 0, dig3 = 0, dig4 = 0, dig5 = 0;
+            int i = 0, soma = 0, chave = 0, dig1 = 0, dig2 = 0, dig3 = 0, dig4 = 0;
             string texto1 = "";
             string texto2 = "";
 
@@ -969,7 +942,7 @@ namespace AlvoVo
         {
             int[] chave1 = { 10, 9, 8, 7, 6, 5, 4, 3, 2 }; // Chave para 9 dígitos
             int[] chave2 = { 11, 10, 9, 8, 7, 6, 5, 4, 3, 2 }; // Chave para 10 dígitos
-            int i = 0, dig1 = 0, dig2 = 0, dig3 = 0, dig4 = 0, dig5 = 0, soma = 0, chave = 0;
+            int i = 0, dig1 = 0, dig2 = 0, soma = 0, chave = 0;
             string texto1 = "";
             string texto2 = "";
 
