@@ -89,18 +89,18 @@ namespace AlvoVo
                 {
                     // Each item is reloaded alone so the tag lookups below find only that item's
                     // children.
-                    arq2.LoadXml(arq.GetElementsByTagName("item").Item(i).OuterXml.ToString());
+                    arq2.LoadXml(arq.GetElementsByTagName("item").Item(i).OuterXml);
 
                     detalhe = new itensrows();
                     // Each item must carry produto, qtde, total, descricao and detalhes; a missing
                     // tag or bad number ends the whole list at the catch.
-                    detalhe.produto = Int64.Parse(arq2.GetElementsByTagName("produto").Item(0).InnerText.ToString());
+                    detalhe.produto = Int64.Parse(arq2.GetElementsByTagName("produto").Item(0).InnerText);
                     // Numbers are parsed with the device culture, so the decimal separator in the
                     // XML must match it.
-                    detalhe.qtde = double.Parse(arq2.GetElementsByTagName("qtde").Item(0).InnerText.ToString());
-                    detalhe.valor = double.Parse(arq2.GetElementsByTagName("total").Item(0).InnerText.ToString());
-                    detalhe.descricao = arq2.GetElementsByTagName("descricao").Item(0).InnerText.ToString().Trim();
-                    detalhe.detalhe = arq2.GetElementsByTagName("detalhes").Item(0).InnerText.ToString().Trim();
+                    detalhe.qtde = double.Parse(arq2.GetElementsByTagName("qtde").Item(0).InnerText);
+                    detalhe.valor = double.Parse(arq2.GetElementsByTagName("total").Item(0).InnerText);
+                    detalhe.descricao = arq2.GetElementsByTagName("descricao").Item(0).InnerText.Trim();
+                    detalhe.detalhe = arq2.GetElementsByTagName("detalhes").Item(0).InnerText.Trim();
                     lista.Add(detalhe);
                 }
 
@@ -133,9 +133,9 @@ namespace AlvoVo
         {
             if (entrega == null) return;
             
-            Intent telaSelForaPagto = new Intent(this, typeof(SelecaoFormaPagto));
+            Intent telaSelFormaPagto = new Intent(this, typeof(SelecaoFormaPagto));
             // Request code 1 links the result back in OnActivityResult.
-            StartActivityForResult(telaSelForaPagto, 1);
+            StartActivityForResult(telaSelFormaPagto, 1);
             
         }
 

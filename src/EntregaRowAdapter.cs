@@ -36,7 +36,7 @@ namespace AlvoVo
             // list has no view to reuse.
             if (view == null)
             { 
-                LayoutInflater inflater = (LayoutInflater.FromContext(_context));
+                LayoutInflater inflater = LayoutInflater.FromContext(_context);
                 view = inflater.Inflate(Resource.Layout.LinhaEntregas, parent, false);
             }
             // Pads the number to four digits, e.g. 42 shows as 0042; numbers above 9999 show in
@@ -56,7 +56,7 @@ namespace AlvoVo
             {
                 view.FindViewById<TextView>(Resource.Id.tobs).Text = it.obs.Trim();
             }
-            catch (Exception error1)
+            catch (Exception)
             {
                 view.FindViewById<TextView>(Resource.Id.tobs).Text = "";
             }

@@ -33,7 +33,7 @@ namespace AlvoVo
             View view = convertView;
             if (view == null)
             {
-                LayoutInflater inflater = (LayoutInflater.FromContext(_context));
+                LayoutInflater inflater = LayoutInflater.FromContext(_context);
                 view = inflater.Inflate(Resource.Layout.LinhaEntregadores, parent, false);
             }
             // Code padded to three digits, e.g. 5 shows as 005.

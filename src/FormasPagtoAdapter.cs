@@ -34,7 +34,7 @@ namespace AlvoVo
             // Inflates only when there is no recycled row view.
             if (view == null)
             {
-                LayoutInflater inflater = (LayoutInflater.FromContext(_context));
+                LayoutInflater inflater = LayoutInflater.FromContext(_context);
                 view = inflater.Inflate(Resource.Layout.LinhaFormasPagto, parent, false);
             }
             // A null description throws here.

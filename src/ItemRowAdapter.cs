@@ -31,7 +31,7 @@ namespace AlvoVo
             View view = convertView;
             if (view == null)
             { 
-                LayoutInflater inflater = (LayoutInflater.FromContext(_context));
+                LayoutInflater inflater = LayoutInflater.FromContext(_context);
                 view = inflater.Inflate(Resource.Layout.LinhaItens, parent, false);
             }
             // Product code padded to four digits, e.g. 7 shows as 0007.

@@ -33,7 +33,7 @@ namespace AlvoVo
             // Inflates only when no recycled view is supplied.
             if (view == null)
             { 
-                LayoutInflater inflater = (LayoutInflater.FromContext(_context));
+                LayoutInflater inflater = LayoutInflater.FromContext(_context);
                 view = inflater.Inflate(Resource.Layout.LinhaPendentes, parent, false);
             }
             view.FindViewById<TextView>(Resource.Id.tcomanda_cod).Text = it.entrega.ToString("0000");
